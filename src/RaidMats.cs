@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class RaidMats : MonoBehaviour
+{
+    public string raidName;
+    public List<LootMaterialData> Loot;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class SkillsImageHolderUI : MonoBehaviour
+{
+    public Sprite SkillOne;
+    public Sprite SkillTwo;
+    public Sprite SkillThree;
+}
