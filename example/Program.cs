@@ -127,7 +127,7 @@ public static class Program
         if (!go.activeSelf)
             return;
         Vector3 p = go.transform.position;
-        string line = $"{indent}{go.name} ({p.x:F1}, {p.y:F1})";
+        string line = indent + go.name + (go.GetComponentInParent<Canvas>() == null ? $" ({p.x:F1}, {p.y:F1})" : "");
         Text text = go.GetComponent<Text>();
         if (text != null && text.enabled)
             line += $" text \"{text.text.Replace("\n", " | ")}\"" + (text.color.ToString() == "white" ? "" : " " + text.color);
