@@ -143,6 +143,8 @@ public static class Program
         SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
         if (sprite != null)
             line += $" sprite {sprite.sprite?.name ?? "none"} {sprite.color}";
+        if (go.transform.localScale.x != 1f)
+            line += $" scale {go.transform.localScale.x:0.##}";
         output.WriteLine(line);
         foreach (Transform child in go.transform)
             Show(output, child.gameObject, indent + "  ");

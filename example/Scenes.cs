@@ -17,7 +17,7 @@ public static class Scenes
     {
         SceneManager.AddScene("Boot", Boot);
         SceneManager.AddScene("MainMenu", MainMenu);
-        SceneManager.AddScene("MainGame", () => { });
+        SceneManager.AddScene("MainGame", MainGame);
         SceneManager.AddScene("Specialist", Specialist);
     }
 
@@ -86,6 +86,182 @@ public static class Scenes
 
         UI ui = canvas.AddComponent<UI>();
         Button("Back", canvas.transform, () => ui.ChangeScene(1));
+    }
+
+    /// <summary>A raid: the camera, the HUD, the level manager with both levels, and the player.</summary>
+    static void MainGame()
+    {
+        GameObject camera = Obj("Main Camera", null, "MainCamera");
+        camera.transform.position = new Vector3(0, 0, -10);
+        Camera cam = camera.AddComponent<Camera>();
+
+        GameObject hud = Obj("HUD");
+        hud.AddComponent<Canvas>();
+        Slider hp = Obj("HP", hud.transform).AddComponent<Slider>();
+        Text hpText = Label("HPText", hud.transform);
+        GameObject skillBar = Obj("SkillBar", hud.transform);
+        SkillsImageHolderUI icons = skillBar.AddComponent<SkillsImageHolderUI>();
+        icons.SkillOne = new Sprite("skill one");
+        icons.SkillTwo = new Sprite("skill two");
+        icons.SkillThree = new Sprite("skill three");
+        SkillsCooldownUI cooldowns = skillBar.AddComponent<SkillsCooldownUI>();
+        cooldowns.SIHUI = icons;
+        cooldowns.SkillOne = Obj("SkillOne", skillBar.transform);
+        cooldowns.SkillTwo = Obj("SkillTwo", skillBar.transform);
+        cooldowns.SkillThree = Obj("SkillThree", skillBar.transform);
+        foreach (GameObject skill in new[] { cooldowns.SkillOne, cooldowns.SkillTwo, cooldowns.SkillThree })
+            skill.AddComponent<Image>();
+        Labels(cooldowns, skillBar.transform, "skillTxtOne", "skillTxtTwo", "skillTxtThree");
+
+        GameObject manager = Obj("LevelManager");
+        LevelManager levels = manager.AddComponent<LevelManager>();
+        FinishRaidSystem finish = manager.AddComponent<FinishRaidSystem>();
+        finish.LM = levels;
+        finish.UIMain = hud;
+        finish.UIPrefab = ResultScreen();
+        levels.LevelsList = Levels();
+
+        GameObject player = Body(Obj("Player", null, "Player"), "ranger", 0.3f, false);
+        player.AddComponent<Moving>();
+        Stats stats = player.AddComponent<Stats>();
+        stats.LM = levels;
+        stats.sliderHP = hp;
+        stats.textHP = hpText;
+        SkillCooldown sc = player.AddComponent<SkillCooldown>();
+        cooldowns.sc = sc;
+
+        GameObject weapon = Obj("Weapon", player.transform);
+        GameObject bullet = Bullet("Bullet", false);
+        weapon.AddComponent<Shooting>().BulletTexture = bullet;
+        RangerSkillOne one = weapon.AddComponent<RangerSkillOne>();
+        one.Bullet = bullet;
+        one.sc = sc;
+        RangerSkillTwo two = weapon.AddComponent<RangerSkillTwo>();
+        two.Bullet = bullet;
+        two.sc = sc;
+        weapon.AddComponent<RangerSkillThree>().sc = sc;
+        Obj("Aim", weapon.transform).AddComponent<LookAtMouse>().cam = cam;
+    }
+
+    /// <summary>The level prefabs, each with its loot table.</summary>
+    static GameObject[] Levels()
+    {
+        GameObject damage = Obj("DamageNumber").MarkAsPrefab();
+        damage.AddComponent<DamageNumber>().text = damage.AddComponent<Text>();
+        damage.AddComponent<DamageDisplayFlow>();
+
+        GameObject slime = Body(Obj("Slime", null, "Monster").MarkAsPrefab(), "slime", 0.4f, false);
+        slime.AddComponent<MonsterStats>().SetMonsterStats(400, 1f, 5, 0, 1, 1f, 8, 0, 0);
+        slime.AddComponent<MonsterEngine>().DamageDisplayer = damage;
+        slime.AddComponent<FollowPlayer>();
+        slime.AddComponent<SlimeAttack>();
+        GameObject bar = Obj("HealthBar", slime.transform);
+        bar.transform.localPosition = new Vector3(0, 0.6f, 0);
+        bar.AddComponent<SpriteRenderer>().sprite = new Sprite("health bar");
+        slime.AddComponent<MonsterHealthBar>().HealthBar = bar;
+        Obj("Eyes", slime.transform).AddComponent<LookAtPlayer>();
+
+        GameObject levelOne = Obj("LevelOne").MarkAsPrefab();
+        levelOne.AddComponent<LevelOne>().enemy = slime;
+        RaidMats slimeLoot = levelOne.AddComponent<RaidMats>();
+        slimeLoot.raidName = "Slime Field";
+        slimeLoot.Loot = new List<LootMaterialData>
+        {
+            new LootMaterialData { name = "gold", minLoot = 10000, maxLoot = 50000, isNecessary = true },
+            new LootMaterialData { name = "angel's feather", minLoot = 1, maxLoot = 3, lootChance = 50 }
+        };
+
+        GameObject levelCuby = Obj("LevelRaidCuby").MarkAsPrefab();
+        levelCuby.AddComponent<LevelRaidCuby>().boss = Boss(damage);
+        RaidMats bossLoot = levelCuby.AddComponent<RaidMats>();
+        bossLoot.raidName = "Cube Slime Raid";
+        bossLoot.Loot = new List<LootMaterialData>
+        {
+            new LootMaterialData { name = "gold", minLoot = 200000, maxLoot = 400000, isNecessary = true },
+            new LootMaterialData { name = "angel's feather", minLoot = 3, maxLoot = 6, isNecessary = true },
+            new LootMaterialData { name = "full moon", minLoot = 1, maxLoot = 3, isNecessary = true },
+            new LootMaterialData { name = "green shining soul", minLoot = 2, maxLoot = 5, isNecessary = true },
+            new LootMaterialData { name = "red shining soul", minLoot = 1, maxLoot = 3, lootChance = 30 },
+            new LootMaterialData { name = "dragon gem", minLoot = 1, maxLoot = 2, lootChance = 10 }
+        };
+        return new[] { levelOne, levelCuby };
+    }
+
+    static GameObject Boss(GameObject damage)
+    {
+        GameObject boss = Body(Obj("boss_cube_slime", null, "Monster").MarkAsPrefab(), "boss_cube_slime", 1f, false);
+        boss.AddComponent<MonsterStats>().SetMonsterStats(5000, 0f, 10, 0, 5, 1f, 10, 0, 0);
+        MonsterEngine engine = boss.AddComponent<MonsterEngine>();
+        engine.DamageDisplayer = damage;
+        engine.isBoss = true;
+
+        GameObject barCanvas = Obj("BossBar", boss.transform);
+        barCanvas.AddComponent<Canvas>();
+        BossHealthBar bar = boss.AddComponent<BossHealthBar>();
+        bar.HP0to20 = Slice("HP0to20", barCanvas.transform, 0);
+        bar.HP20to40 = Slice("HP20to40", barCanvas.transform, 20);
+        bar.HP40to60 = Slice("HP40to60", barCanvas.transform, 40);
+        bar.HP60to80 = Slice("HP60to80", barCanvas.transform, 60);
+        bar.HP80to100 = Slice("HP80to100", barCanvas.transform, 80);
+        bar.textHP = Label("BossHP", barCanvas.transform);
+
+        boss.AddComponent<RaidBossCubeSlimeSkills>().BulletTexture = Bullet("BossBullet", true);
+        Obj("Eyes", boss.transform).AddComponent<LookAtPlayer>();
+
+        GameObject part = Body(Obj("SlimePart").MarkAsPrefab(), "slime part", 0.3f, true);
+        part.AddComponent<LookAtObject>().enabled = false;
+        part.AddComponent<RaidBossCubeSlimeDroopedParts>();
+        RaidBossCubeSlimeEngine parts = Obj("Parts", boss.transform).AddComponent<RaidBossCubeSlimeEngine>();
+        parts.PartSlime = part;
+        parts.BossSprites = Sprites("boss_cube_slime", "boss_cube_slime cracked", "boss_cube_slime broken", "boss_cube_slime shattered", "boss_cube_slime core");
+        return boss;
+    }
+
+    /// <summary>One fifth of the boss bar, covering from min to min + 20 percent.</summary>
+    static Slider Slice(string name, Transform parent, float min)
+    {
+        Slider slice = Obj(name, parent).AddComponent<Slider>();
+        slice.minValue = min;
+        slice.maxValue = min + 20;
+        return slice;
+    }
+
+    static GameObject Bullet(string name, bool touchPlayer)
+    {
+        GameObject bullet = Body(Obj(name).MarkAsPrefab(), name, 0.1f, true);
+        bullet.AddComponent<BulletSeeker>().touchPlayer = touchPlayer;
+        return bullet;
+    }
+
+    /// <summary>The raid's end: a title, the loot list and a way back to the menu.</summary>
+    static GameObject ResultScreen()
+    {
+        GameObject row = Obj("LootRow").MarkAsPrefab();
+        TextFieldAccess rowFields = row.AddComponent<TextFieldAccess>();
+        rowFields.quantity = Label("Quantity", row.transform);
+        rowFields.image = Obj("Icon", row.transform).AddComponent<Image>();
+
+        GameObject screen = Obj("RaidResult").MarkAsPrefab();
+        screen.AddComponent<Canvas>();
+        screen.AddComponent<TextFieldAccess>().title = Label("Title", screen.transform);
+        FillLootList loot = screen.AddComponent<FillLootList>();
+        loot.MaterialSprites = Sprites(MaterialNames);
+        loot.Container = Obj("Loot", screen.transform);
+        loot.LootPrefab = row;
+        UI ui = screen.AddComponent<UI>();
+        Button("BackToMenu", screen.transform, () => ui.ChangeScene("MainMenu"));
+        return screen;
+    }
+
+    /// <summary>A sprite, a Rigidbody2D and a circle collider.</summary>
+    static GameObject Body(GameObject go, string sprite, float radius, bool trigger)
+    {
+        go.AddComponent<SpriteRenderer>().sprite = new Sprite(sprite);
+        go.AddComponent<Rigidbody2D>();
+        CircleCollider2D collider = go.AddComponent<CircleCollider2D>();
+        collider.radius = radius;
+        collider.isTrigger = trigger;
+        return go;
     }
 
     static GameObject Obj(string name, Transform parent = null, string tag = "Untagged")

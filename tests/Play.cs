@@ -25,6 +25,7 @@ static class Play
             typeof(MAIN_VAR).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "");
         MAIN_VAR.BoostSpeed = MAIN_VAR.BoostAttackSpeed = 0;
         MAIN_VAR.levelType = "LevelOne";
+        MAIN_VAR.levelDifficulty = 1;
         string dir = Directory.CreateTempSubdirectory("play").FullName;
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dir);
         SaveFile = Path.Combine(dir, "save.json");
@@ -42,6 +43,15 @@ static class Play
         string mats = string.Concat(materials.Select(m => JsonUtility.ToJson(new MaterialData { name = m.name, quantity = m.quantity }) + "+"));
         return JsonUtility.ToJson(new SaveData { sdJsonWeapon = "", sdJsonSpecialist = JsonUtility.ToJson(ranger) + "+", sdJsonMaterials = mats });
     }
+
+    /// <summary>A new run, in the raid that this menu button starts.</summary>
+    public static void Raid(string button)
+    {
+        Start();
+        Do("wait 0.5", "click " + button);
+    }
+
+    public static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
     public static void Do(params string[] commands)
     {
