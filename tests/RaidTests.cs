@@ -56,6 +56,27 @@ public class RaidTests
         Assert.InRange(shown, 176, 670);
         Assert.Equal(5000 - shown, boss.hp);
         Assert.Contains($"BossHP text \"{boss.hp}/5000 (", Play.Screen());
+        Assert.InRange(Play.Find<Stats>("Player").curHP, 138, 142);
+    }
+
+    [Fact]
+    public void PlayerMovesWithTheAxesAndFiresAtTheMouseAtItsAttackSpeed()
+    {
+        Play.Raid("StartLevelOne");
+        MAIN_VAR.levelDifficulty = 0;
+        Play.Do("mouse 800 300", "move 0 1", "wait 1.7");
+
+        Vector3 player = GameObject.Find("Player").transform.position;
+        Assert.Equal(0f, player.x, 3);
+        Assert.InRange(player.y, 3.3f, 3.4f);
+        GameObject[] bullets = Engine.Roots().Where(g => g.name == "Bullet(Clone)").ToArray();
+        Assert.Equal(2, bullets.Length);
+        Vector2 velocity = bullets[1].GetComponent<Rigidbody2D>().velocity;
+        Assert.Equal(10f, velocity.magnitude, 3);
+        // The mouse stands at (6.67, 0) in the world; the bullet flies along the line to it, as
+        // aimed a frame before.
+        double toMouse = System.Math.Atan2(-bullets[1].transform.position.y, 6.67);
+        Assert.InRange(System.Math.Atan2(velocity.y, velocity.x), toMouse - 0.03, toMouse + 0.03);
     }
 
     [Fact]
