@@ -263,8 +263,6 @@ namespace UnityEngine
         internal Transform() { }
 
         public Transform root => parent is null ? this : parent.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
         // A copy, so that children may be destroyed or added while it is walked.
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 

@@ -65,7 +65,6 @@ namespace UnityEngine
         public static Quaternion identity => new Quaternion();
         public static Quaternion Euler(float x, float y, float z) => new Quaternion { angle = z };
         public static Quaternion Inverse(Quaternion q) => new Quaternion { angle = -q.angle };
-        public Vector3 eulerAngles => new Vector3(0, 0, ((angle % 360) + 360) % 360);
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion { angle = a.angle + b.angle };
 
         public static Vector3 operator *(Quaternion q, Vector3 v)

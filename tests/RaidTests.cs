@@ -98,7 +98,7 @@ public class RaidTests
         engine.TakenDamage(5, 2, 0, 0, 0, false, 0);
         Assert.InRange(stats.hp, 641 - 4, 641 - 1);
         Play.Do("wait 0.02");
-        Assert.Equal(0.64f, slime.transform.GetChild(0).localScale.x, 2);
+        Assert.Equal(0.64f, slime.transform.Cast<Transform>().First().localScale.x, 2);
         Assert.Equal(4, GameObject.Find("LevelManager").transform.Cast<Transform>().Count(t => t.name == "DamageNumber(Clone)"));
 
         engine.TakenDamage(5000, 2, 0, 0, 0, false, 0);
