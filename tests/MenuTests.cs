@@ -80,6 +80,8 @@ public class MenuTests
         Assert.Equal(0, MAIN_VAR.GetAmountOfMaterial("gold") + MAIN_VAR.GetAmountOfMaterial("angel's feather")
             + MAIN_VAR.GetAmountOfMaterial("full moon") + MAIN_VAR.GetAmountOfMaterial("green shining soul"));
         Assert.Contains("Upgrade image none white (locked)", Play.Screen());
+        Play.Do("click Upgrade");
+        Assert.Contains("no button to click: Upgrade", Play.Output.ToString());
         bool upgraded = MAIN_VAR.GetChosenSpecialist().upgrade == 1;
         Assert.Equal(upgraded ? "green" : "red", GameObject.Find("UpgradePanel").GetComponent<UnityEngine.UI.Image>().color.ToString());
         Assert.Contains(upgraded ? "Success: 75%" : "Success: 80%", Play.Screen());
