@@ -34,7 +34,7 @@ public class BossHealthBar : MonoBehaviour
             case float n when n >= 40:
                 switch (hpPerc)
                 {
-                    case float n2 when n2 >= 80 && n2 < 100:
+                    case float n2 when n2 >= 80 && n2 <= 100:
                         HP80to100.gameObject.SetActive(true);
                         HP60to80.gameObject.SetActive(true);
                         HP40to60.gameObject.SetActive(true);

@@ -421,7 +421,7 @@ public class MAIN_VAR : MonoBehaviour
     {
         if (MV != null)
         {
-            Destroy(MV);
+            Destroy(gameObject);
         }
         else
         {
@@ -507,15 +507,14 @@ public class MAIN_VAR : MonoBehaviour
         CalcSLEle = specialist.SLElement;
         CalcSLEnergy = specialist.SLEnergy;
 
-        // CalcSLDmg is set here to upgrade × 5, and that value bounds the loop. For example,
-        // upgrade 2 gives 10, so j runs from 1 to 10.
-        CalcSLDmg = specialist.upgrade * 5;
+        // upgrade × 5 bounds the loop. For example, upgrade 2 gives 10, so j runs from 1 to 10.
+        int upgradeSteps = specialist.upgrade * 5;
 
         int j;
         // Each step j adds its own increment, so the bonuses add up. For upgrade 2, j = 1 adds 10,
         // j = 2 to 9 add 5 each (40), and j = 10 adds 5 plus 10 hit rate, giving 55 damage and 10
         // hit rate. Upgrade 0 adds nothing, and steps above 100 match no branch.
-        for (j = 0; j <= CalcSLDmg; j++)
+        for (j = 0; j <= upgradeSteps; j++)
         {
             if (j < 1)
                 continue;

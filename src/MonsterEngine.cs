@@ -21,14 +21,14 @@ public class MonsterEngine : MonoBehaviour
         if (isCrit)
             dmgToDeal -= (int)(critDamage * MS.critReduction);
 
-        int def = MS.def;
+        int def = MS.def - defReduction;
         int levelDifference = weaponLevel - MS.defLevel;
         if (levelDifference > 0)
             dmgToDeal = (int)(dmgToDeal * MAIN_VAR.CalculateLevelMultiplier(levelDifference));
         else
             def = (int)(def * MAIN_VAR.CalculateLevelMultiplier(-levelDifference));
 
-        int finalDmg = dmgToDeal - def;
+        int finalDmg = dmgToDeal - def + elementalDmg;
         if (finalDmg <= 0) 
             finalDmg = Random.Range(1, 5);
 

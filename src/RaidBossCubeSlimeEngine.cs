@@ -67,8 +67,8 @@ public class RaidBossCubeSlimeEngine : MonoBehaviour
         for (int i = 0; i < quantity; i++)
         {
             float randAngle = Random.Range(-180f, 180f);
-            GameObject FB = Instantiate(PartSlime, transform.position, transform.rotation);
             transform.rotation = Quaternion.Euler(0, 0, randAngle);
+            GameObject FB = Instantiate(PartSlime, transform.position, transform.rotation);
         }
     }
 }

@@ -55,7 +55,7 @@ public class RangerSkillTwo : MonoBehaviour
         LookAtMouse LaM = GetComponentInChildren<LookAtMouse>();
 
         float angle = LaM.angle;
-        angle += Random.Range(angle * -0.5f, angle * 0.5f);
+        angle += Random.Range(-15f, 15f);
 
         transform.rotation = Quaternion.Euler(0, 0, angle);
 

@@ -101,6 +101,11 @@ public class RaidTests
         Assert.Equal(0.64f, slime.transform.Cast<Transform>().First().localScale.x, 2);
         Assert.Equal(4, GameObject.Find("LevelManager").transform.Cast<Transform>().Count(t => t.name == "DamageNumber(Clone)"));
 
+        // Elemental damage adds to the hit and a defence reduction lowers the defence.
+        int hp = stats.hp;
+        engine.TakenDamage(100, 2, 5, 0, 10, false, 0);
+        Assert.Equal(hp - (100 + 10 - 15), stats.hp);
+
         engine.TakenDamage(5000, 2, 0, 0, 0, false, 0);
         Play.Do("wait 0.02");
         Assert.True(slime == null);
@@ -171,9 +176,18 @@ public class RaidTests
         Play.Do("wait 0.9");
         Assert.Equal(0.7f, Engine.Roots().Last(g => g.name == "Bullet(Clone)").transform.localScale.x, 3);
 
+        Play.Do("mouse 0 300", "wait 0.1");
         int bullets = Count("Bullet(Clone)");
         Play.Do("press 2", "wait 0.4");
         Assert.Equal(bullets + 4, Count("Bullet(Clone)"));
+        // Aimed to the left, the volley spreads no more than to the right.
+        float aim = Play.Find<LookAtMouse>("Aim").AngleRad;
+        Assert.All(Engine.Roots().Where(g => g.name == "Bullet(Clone)").TakeLast(4), bullet =>
+        {
+            Vector2 velocity = bullet.GetComponent<Rigidbody2D>().velocity;
+            double off = System.Math.IEEERemainder(System.Math.Atan2(velocity.y, velocity.x) - aim, 2 * System.Math.PI);
+            Assert.InRange(System.Math.Abs(off), 0, 0.27);
+        });
         Assert.Contains("SkillTwo image skill two gray", Play.Screen());
 
         Play.Do("press 3", "wait 0.9");

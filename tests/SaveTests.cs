@@ -17,6 +17,13 @@ public class SaveTests
         Assert.Contains("Test Bow", save);
         Assert.Contains("Test Dagger", save);
         Assert.Contains("Ranger", save);
+
+        // A second boot object, as from loading the first scene again, goes and the first stays.
+        MAIN_VAR first = MAIN_VAR.MV;
+        SceneManager.LoadScene(0);
+        Play.Do("wait 0.1");
+        Assert.True(first != null && MAIN_VAR.MV == first);
+        Assert.Single(Engine.Roots(), g => g.name == "MAIN_VAR");
     }
 
     [Fact]
