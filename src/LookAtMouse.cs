@@ -24,7 +24,5 @@ public class LookAtMouse : MonoBehaviour
         AngleRad = Mathf.Atan2(mouse.y - transform.position.y, mouse.x - transform.position.x);
         angle = (180 / Mathf.PI) * AngleRad;
         transform.rotation = Quaternion.Euler(0, 0, angle);
-
-        Vector2 cf = Camera.main.ScreenToWorldPoint(Input.mousePosition);
     }
 }

@@ -43,11 +43,9 @@ public class MainMenuStats : MonoBehaviour
 
     public void RefreshUI()
     {
-        float expPerc = MAIN_VAR.curExp / MAIN_VAR.maxExp;
         UILevel.text = "";
         UIHitPoints.text = string.Format("Hitpoints: {0}", MAIN_VAR.CalcMaxHP);
         WeaponData weaponMain = MAIN_VAR.GetChosenMainWeapon();
-        WeaponData weaponSec = MAIN_VAR.GetChosenSecWeapon();
         string mMain = string.Format("{0} {1} +{2}", MAIN_VAR.GetRarityName(weaponMain.rarityLevel), weaponMain.name, weaponMain.upgradeLevel);
         string mMainMain = string.Format("{0} - {1} , hit rate: {2}", MAIN_VAR.CalcMainDMGMin, MAIN_VAR.CalcMainDMGMax, MAIN_VAR.CalcMainHitRate);
         string mMainSec = string.Format("{0}% to deal {1}% critical damage", MAIN_VAR.CalcMainCritChance, MAIN_VAR.CalcMainCritDmg);

@@ -68,7 +68,7 @@ public class RaidBossCubeSlimeEngine : MonoBehaviour
         {
             float randAngle = Random.Range(-180f, 180f);
             transform.rotation = Quaternion.Euler(0, 0, randAngle);
-            GameObject FB = Instantiate(PartSlime, transform.position, transform.rotation);
+            Instantiate(PartSlime, transform.position, transform.rotation);
         }
     }
 }
