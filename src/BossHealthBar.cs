@@ -25,7 +25,7 @@ public class BossHealthBar : MonoBehaviour
 
     void Update()
     {
-        hpPerc = ((float)MS.hp / (float)MS.maxHP) * 100;
+        hpPerc = ((float)MS.hp / MS.maxHP) * 100;
 
         textHP.text = MS.hp.ToString() + "/" + MS.maxHP.ToString() + " (" + hpPerc.ToString() + "%)";
 

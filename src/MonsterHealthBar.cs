@@ -13,7 +13,7 @@ public class MonsterHealthBar : MonoBehaviour
     private float scaleHP = 1.0f;
     void Update()
     {
-        scaleHP = ((float)MS.hp / (float)MS.maxHP);
+        scaleHP = ((float)MS.hp / MS.maxHP);
         HealthBar.transform.localScale = new Vector3(scaleHP, 1f, 1f);
     }
 }

@@ -20,7 +20,7 @@ public class RaidBossCubeSlimeEngine : MonoBehaviour
 
     void Update()
     {
-        float perc = ((float)MS.hp / (float)MS.maxHP) * 100;
+        float perc = ((float)MS.hp / MS.maxHP) * 100;
 
         switch (perc)
         {
