@@ -67,7 +67,7 @@ public class FinishRaidSystem : MonoBehaviour
         if (isSuccessfull)
         {
             /* Fill loot list with list material data = random amounts */
-            FillLootList flootl = uiObj.GetComponent<FillLootList>();
+            FillLootList fillLootList = uiObj.GetComponent<FillLootList>();
             List<MaterialData> addingLoot = new List<MaterialData>();
             foreach (LootMaterialData lootmd in raidMatsList)
             {
@@ -81,7 +81,7 @@ public class FinishRaidSystem : MonoBehaviour
                 }
             }
 
-            flootl.Fill(addingLoot);
+            fillLootList.Fill(addingLoot);
 
             /* Add materials to player */
             foreach (MaterialData md in addingLoot)

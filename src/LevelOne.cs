@@ -55,9 +55,9 @@ public class LevelOne : MonoBehaviour
         Debug.Log("[INFO] New wave approaches... Monsters spawned: "+spawnCount);
     }
 
-    private void SpawnMonsters(int v)
+    private void SpawnMonsters(int count)
     {
-        for (int i = 0; i < v; i++)
+        for (int i = 0; i < count; i++)
         {
             Vector2 position = new Vector2(0, 0);
 

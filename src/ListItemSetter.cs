@@ -7,10 +7,10 @@ public class ListItemSetter : MonoBehaviour
 
     public void AddWeapons()
     {
-        foreach(WeaponData temp in MAIN_VAR.wd)
+        foreach(WeaponData weapon in MAIN_VAR.wd)
         {
-            GameObject ss = Instantiate(Template, transform);
-            ss.GetComponent<NameSetter>().SetName(temp.name);
+            GameObject item = Instantiate(Template, transform);
+            item.GetComponent<NameSetter>().SetName(weapon.name);
         }
     }
 }

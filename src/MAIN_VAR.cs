@@ -346,9 +346,9 @@ public class MAIN_VAR : MonoBehaviour
     void makeWeaponJsonFromWeaponList()
     {
         jsonWeapon = "";
-        foreach (WeaponData wd in wd)
+        foreach (WeaponData weapon in wd)
         {
-            jsonWeapon = jsonWeapon + JsonUtility.ToJson(wd) + "+";
+            jsonWeapon = jsonWeapon + JsonUtility.ToJson(weapon) + "+";
         }
     }
 
@@ -371,9 +371,9 @@ public class MAIN_VAR : MonoBehaviour
     void makeSpecialistJsonFromSpecialistList()
     {
         jsonSpecialist = "";
-        foreach (SpecialistData sd in SD)
+        foreach (SpecialistData specialist in SD)
         {
-            jsonSpecialist = jsonSpecialist + JsonUtility.ToJson(sd) + "+";
+            jsonSpecialist = jsonSpecialist + JsonUtility.ToJson(specialist) + "+";
         }
     }
 
@@ -495,8 +495,8 @@ public class MAIN_VAR : MonoBehaviour
         WeaponData chosenMain = GetChosenMainWeapon();
         WeaponData chosenSec = GetChosenSecWeapon();
 
-        WeaponDictionary chosedMainWeapon = WeaponDict.Find(a => a.ID == chosenMain.dictId);
-        WeaponDictionary chosedSecWeapon = WeaponDict.Find(a => a.ID == chosenSec.dictId);
+        WeaponDictionary chosenMainDict = WeaponDict.Find(a => a.ID == chosenMain.dictId);
+        WeaponDictionary chosenSecDict = WeaponDict.Find(a => a.ID == chosenSec.dictId);
 
         SpecialistData specialist = SD.Find(b => b.id == ChosenSpecialistId);
 
@@ -575,9 +575,9 @@ public class MAIN_VAR : MonoBehaviour
 
         // Soft chance and soft damage are summed over both weapons' dictionary entries, while
         // elemental damage comes from the main weapon only.
-        CalcSoftChance = chosedMainWeapon.SoftChance + chosedSecWeapon.SoftChance;
-        CalcSoftDamage = chosedMainWeapon.SoftDamage + chosedSecWeapon.SoftDamage;
-        CalcElementalDamage = chosedMainWeapon.ElementDamage;
+        CalcSoftChance = chosenMainDict.SoftChance + chosenSecDict.SoftChance;
+        CalcSoftDamage = chosenMainDict.SoftDamage + chosenSecDict.SoftDamage;
+        CalcElementalDamage = chosenMainDict.ElementDamage;
 
         // Each resistance is the specialist base plus its P value, with nothing else added.
         CalcSPResFire = specialist.resFire + specialist.PFire;

@@ -15,10 +15,10 @@ public class RaidBossCubeSlimeSkills : MonoBehaviour
     {
         if (timer <= 0)
         {
-            LookAtPlayer LaM = GetComponentInChildren<LookAtPlayer>();
-            float angle = LaM.angle;
+            LookAtPlayer LaP = GetComponentInChildren<LookAtPlayer>();
+            float angle = LaP.angle;
 
-            GameObject Bullet = Instantiate(BulletTexture, new Vector3(transform.position.x, transform.position.y, transform.position.z), LaM.transform.rotation);
+            GameObject Bullet = Instantiate(BulletTexture, new Vector3(transform.position.x, transform.position.y, transform.position.z), LaP.transform.rotation);
             transform.rotation = Quaternion.Euler(0, 0, angle);
             Bullet.GetComponent<Rigidbody2D>().velocity = transform.right * 10f;
 
